@@ -1532,6 +1532,10 @@ namespace mp3_shuffleman
 
 					checkingBoxes = temp;
 				}
+
+				// The check handlers find songs with BinarySearch, which needs SongComp's order.
+				shuffleSongs.Sort(SongComp);
+				alwaysSongs.Sort(SongComp);
 				
 				// Grows songsUsed to the new maxFiles + 1 while keeping flags already set.
 				if(null != songsUsed)
@@ -1838,7 +1842,7 @@ namespace mp3_shuffleman
 			btnAddFiles.Enabled = false;
 
 			retryCount = 0;
-			filesCopied = 0;
+			filesCopied = copyCount = 0;
 
 			destFile = "";
 			// songsUsed must already exist; loadAll or Add Files builds it.
@@ -1964,9 +1968,9 @@ namespace mp3_shuffleman
 			{
 				// Runs until copyCount reaches the file count or copyFile throws (limit, retry or
 				// cancel). Indices already used are drawn again and skipped, and DoEvents on each
-				// draw keeps Cancel responsive. With no files, Next(0) returns 0 and the lookup in
-				// copyFile throws, which ends the loop.
-				while(true)
+				// draw keeps Cancel responsive. The count is tested before each draw, so a run whose
+				// always-copy pass used every file, or one with no files, ends at once.
+				while(maxFiles-dirCount > copyCount)
 				{
 					// get the next random number
 					//
@@ -1989,11 +1993,7 @@ namespace mp3_shuffleman
 							removeStatusLastLine();
 							// copyCount also counts files that returned early as unselected or too
 							// large, so each index gets one attempt.
-							if(maxFiles-dirCount == ++copyCount)
-							{
-								updateStatus("Attempted all files");
-								break;
-							}
+							copyCount++;
 						}
 						catch(Exception e2)
 						{
@@ -2003,6 +2003,7 @@ namespace mp3_shuffleman
 						
 					}
 				}
+				updateStatus("Attempted all files");
 			}
 			catch(Exception e2)
 			{
@@ -2026,9 +2027,9 @@ namespace mp3_shuffleman
 					}
 
 					songInfo tmp = (songInfo)alwaysSongs[i];
-					// This marks slot songCount of the array the shuffle draws from, so those
-					// shuffle indices are treated as already used.
-					songsUsed[songCount] = true;
+					// Both lists hold the same files in the same order, so this marks the file's
+					// own slot in the array the shuffle draws from as already used.
+					songsUsed[i] = true;
 					try
 					{
 						fileCount = 0;
@@ -2143,11 +2144,11 @@ namespace mp3_shuffleman
 					throw e;
 				}
 				
-				destFile = makePath+"\\"+fileName;
+				destFile = makePath+"\\"+dirs[dirs.Length-1];
 			}
 			else
 			{
-				destFile = txtBoxDestDir.Text+"\\"+fileName;
+				destFile = txtBoxDestDir.Text+"\\"+fileName.Substring(fileName.LastIndexOf("\\")+1);
 			}
 		}
 		/// <summary>
@@ -2205,7 +2206,7 @@ namespace mp3_shuffleman
 					return;
 				}
 											
-				makeDest(fileOnly);	// throws
+				makeDest(fileName);	// throws
 
 				updateStatus("Trying: "+fileOnly, true);
 				base.Update();
@@ -2606,7 +2607,7 @@ namespace mp3_shuffleman
 
 		#region Check boxes
 
-		private void toggleAll(TreeNodeCollection tn, bool state)
+		private void toggleAll(TreeNodeCollection tn, bool state, ArrayList songList)
 		{
 			for(int i=0; i<tn.Count; i++)
 			{
@@ -2615,16 +2616,16 @@ namespace mp3_shuffleman
 				songInfo tmpInfo = new songInfo();
 				tmpInfo.fullName = tn[i].FullPath;
 
-				int j = shuffleSongs.BinarySearch(tmpInfo, SongComp);
+				int j = songList.BinarySearch(tmpInfo, SongComp);
 
 				if(-1 < j)
 				{
-					((songInfo)shuffleSongs[j]).selected = state;
+					((songInfo)songList[j]).selected = state;
 				}
 
 				if(0 < tn[i].Nodes.Count)
 				{
-					toggleAll(tn[i].Nodes, state);
+					toggleAll(tn[i].Nodes, state, songList);
 				}
 			}
 		}
@@ -2635,7 +2636,7 @@ namespace mp3_shuffleman
 
 			if("Toggle All" == e.Node.Text)
 			{
-				toggleAll(tvSongList.Nodes, e.Node.Checked);
+				toggleAll(tvSongList.Nodes, e.Node.Checked, shuffleSongs);
 			}
 			else
 			{
@@ -2692,7 +2693,7 @@ namespace mp3_shuffleman
 				// The handler is detached while toggling so each changed node does not run it
 				// again.
 				tvStraightList.AfterCheck -= new TreeViewEventHandler(tvStraightList_AfterCheck);
-				toggleAll(tvStraightList.Nodes, e.Node.Checked);
+				toggleAll(tvStraightList.Nodes, e.Node.Checked, alwaysSongs);
 				tvStraightList.AfterCheck += new TreeViewEventHandler(tvStraightList_AfterCheck);
 			}
 			else
