@@ -2516,7 +2516,6 @@ namespace mp3_shuffleman
 			if(DialogResult.OK == fb.ShowDialog())
 			{
 				ckListSourceDir.Items.Add(fb.SelectedPath, true);
-				ckListSourceDir.SetItemCheckState(ckListSourceDir.Items.Count-1, CheckState.Checked);
 			}
 
 			tmp = "";
@@ -2566,8 +2565,7 @@ namespace mp3_shuffleman
 
 			if(DialogResult.OK == ext.exitCode)
 			{
-				ckListExtensions.Items.Add(ext.getExtension());
-				ckListExtensions.SetItemCheckState(ckListExtensions.Items.Count -1, CheckState.Checked);
+				ckListExtensions.SetItemCheckState(ckListExtensions.Items.Add(ext.getExtension()), CheckState.Checked);
 			}
 
 			ext.Dispose();

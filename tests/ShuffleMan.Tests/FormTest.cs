@@ -123,10 +123,32 @@ namespace ShuffleMan.Tests
 		{
 			Answer(box =>
 			{
+				if("MessageBoxForm" != box.GetType().Name)
+					return false;
 				Said.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
 				box.DialogResult = result;
 				return true;
 			});
+		}
+
+		/// <summary>Types name into the next Extensions or ShuffleList dialog and presses OK, or Cancel for null.</summary>
+		protected void AnswerName(string name)
+		{
+			Answer(dialog =>
+			{
+				if(!(dialog is Extensions))
+					return false;
+				if(null != name)
+					dialog.Controls["txtBoxName"].Text = name;
+				((Button)dialog.Controls[null == name ? "btnCancel" : "btnOK"]).PerformClick();
+				return true;
+			});
+		}
+
+		/// <summary>Raises a control's event as a user's action does, through its On method.</summary>
+		protected static void Raise(Control control, string method)
+		{
+			control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		protected readonly List<string> Said = new List<string>();
