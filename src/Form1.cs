@@ -2872,8 +2872,12 @@ namespace mp3_shuffleman
 						return;
 					}
 				}
-				comboCurrentList.Items.Add(shuffleList.getListName());
-				comboCurrentList.SelectedIndex = comboCurrentList.Items.Count-1;
+				comboCurrentList.SelectedIndex = comboCurrentList.Items.Add(shuffleList.getListName());
+			}
+			else
+			{
+				shuffleList.Dispose();
+				return;
 			}
 			
 			DestKey = Registry.CurrentUser;
@@ -2893,7 +2897,7 @@ namespace mp3_shuffleman
 				catch{}
 			}
 
-			DestKey.SetValue("current list", shuffleList.getListName());
+			DestKey.SetValue("current list", "\\"+shuffleList.getListName());
 			currentList = "\\"+shuffleList.getListName();
 
 			shuffleList.Dispose();
@@ -2949,8 +2953,8 @@ namespace mp3_shuffleman
 
 			if(0 < comboCurrentList.Items.Count)
 			{
-				DestKey.SetValue("current list", (string)comboCurrentList.Items[tmpInt]);
-				currentList = @"\"+(string)comboCurrentList.Items[tmpInt];
+				currentList = "Default" == (string)comboCurrentList.Items[tmpInt]? "": @"\"+(string)comboCurrentList.Items[tmpInt];
+				DestKey.SetValue("current list", currentList);
 			}
 			else
 			{
@@ -2994,6 +2998,9 @@ namespace mp3_shuffleman
 			// Stored with the leading backslash that loadLists compares against.
 			TmpDk.SetValue("current list", currentList);
 
+			// Set as in Form1_Load, so controls changed by the load don't save the old list's
+			// options into the new list's key.
+			checkingBoxes = true;
 			loadAll();
 		}
 

@@ -36,6 +36,8 @@ namespace ShuffleMan.Tests
 
 		public void Dispose()
 		{
+			foreach(Timer timer in answers)
+				timer.Dispose();
 			Close();
 			Directory.Delete(dir, true);
 		}
@@ -106,6 +108,7 @@ namespace ShuffleMan.Tests
 		protected void Answer(Func<Form, bool> handler)
 		{
 			Timer timer = new Timer { Interval = 100 };
+			answers.Add(timer);
 			timer.Tick += (s, e) =>
 			{
 				foreach(Form open in Application.OpenForms)
@@ -152,6 +155,7 @@ namespace ShuffleMan.Tests
 		}
 
 		protected readonly List<string> Said = new List<string>();
+		private readonly List<Timer> answers = new List<Timer>();
 
 		/// <summary>Every line of the Status tab, nested lines included.</summary>
 		protected List<string> Status()
