@@ -16,7 +16,10 @@ namespace ShuffleMan.Tests
 			Assert.Equal("Found 4 Files in 1 Directories", found.Text);
 
 			F<CheckBox>("ckBoxSearchDir").Checked = false;
+			F<TextBox>("txtBoxDestDir").Text = src;
 			Click("btnAddFiles");
+
+			Assert.Equal(src, Value("dest"));
 
 			Assert.Null(Node("tvSongList", "d.mp3"));
 			Assert.NotNull(Node("tvStraightList", "a.mp3"));
