@@ -1735,7 +1735,7 @@ namespace mp3_shuffleman
 
 								try
 								{
-									TreeNodeCollection tnc3 = tnc[k].Nodes;
+									TreeNodeCollection tnc3 = tnc2[k].Nodes;
 									for(int m=0; null != tnc3 && m<tnc3.Count; m++)
 									{
 										filesKey.SetValue(tnc3[m].Text, (tnc3[m].Checked).ToString());
@@ -1776,7 +1776,7 @@ namespace mp3_shuffleman
 
 								try
 								{
-									TreeNodeCollection tnc3 = tnc[k].Nodes;
+									TreeNodeCollection tnc3 = tnc2[k].Nodes;
 									for(int m=0; null != tnc3 && m<tnc3.Count; m++)
 									{
 										straightKey.SetValue(tnc3[m].Text, (tnc3[m].Checked).ToString());

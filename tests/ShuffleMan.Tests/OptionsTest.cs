@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -50,6 +51,24 @@ namespace ShuffleMan.Tests
 			Assert.Equal(save, null != Value("a.mp3", @"\selected files"));
 			Assert.Equal(save, null != Value("a.mp3", @"\selected files\always copy"));
 			Assert.Equal(save, null != Value("extensions"));
+		}
+
+		[Fact]
+		public void ClosingStoresTheMarksOfFilesTwoFoldersDown()
+		{
+			Directory.CreateDirectory(Path.Combine(src, "sub", "deep"));
+			File.WriteAllText(Path.Combine(src, "sub", "deep", "e.mp3"), "e");
+			Seed();
+			Open();
+			TreeNode toggle = F<TreeView>("tvStraightList").Nodes[0];
+			toggle.Checked = true;
+			toggle.Checked = false;
+
+			Close();
+			Open();
+
+			Assert.False(Node("tvStraightList", "d.mp3").Checked);
+			Assert.False(Node("tvStraightList", "e.mp3").Checked);
 		}
 
 		[Fact]
