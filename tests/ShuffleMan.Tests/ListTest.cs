@@ -99,7 +99,6 @@ namespace ShuffleMan.Tests
 		public void SaveWritesTheShownListOnlyWhenAnsweredYes()
 		{
 			SeedCar("");
-			Key(@"\Car").SetValue("max size", "50");
 			Open();
 			Lists.SelectedItem = "Car";
 
