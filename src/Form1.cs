@@ -1871,6 +1871,8 @@ namespace mp3_shuffleman
 					updateStatus("Copy Complete");
 					btnCopyFiles.Enabled = true;
 					btnCancel.Enabled = false;
+					comboCurrentList.Enabled = btnSaveAll.Enabled = btnLoadAll.Enabled = btnAddList.Enabled = true;
+					btnDeleteList.Enabled = btnClearList.Enabled = btnAddFiles.Enabled = true;
 					return;
 				}
 
@@ -2331,7 +2333,7 @@ namespace mp3_shuffleman
 					string tmpStr2 = makePath;
 					try
 					{
-						while(Directory.Exists(tmpStr2))
+						while(tmpStr2 != txtBoxDestDir.Text && Directory.Exists(tmpStr2))
 						{
 							tmpDir	= new DirectoryInfo(tmpStr2);
 							tmpFI	= tmpDir.GetFiles("*.*");

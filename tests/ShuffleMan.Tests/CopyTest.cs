@@ -83,13 +83,16 @@ namespace ShuffleMan.Tests
 			Assert.Equal(new[] { "a.mp3", "b.mp3", "d.mp3" }, Copied());
 		}
 
-		[Fact]
-		public void CancelStopsALongCopy()
+		[Theory]
+		[InlineData("False")]
+		[InlineData("True")]
+		public void CancelStopsALongCopyAndKeepsTheDestination(string makeDirs)
 		{
 			using(FileStream big = File.Create(Path.Combine(src, "big.mp3")))
 				big.SetLength(1L << 30);
-			Seed("max size", "2", "size unit", "2");
+			Seed("max size", "2", "size unit", "2", "make dirs", makeDirs);
 			Open();
+			AnswerBox(DialogResult.OK);
 			Timer cancel = new Timer { Interval = 100 };
 			cancel.Tick += (s, e) => { if(Status().Last() == "Copying: big.mp3") F<Button>("btnCancel").PerformClick(); };
 			cancel.Start();
@@ -99,8 +102,24 @@ namespace ShuffleMan.Tests
 
 			Assert.Contains("Cancelled: big.mp3", Status());
 			Assert.False(File.Exists(Path.Combine(dest, "big.mp3")));
+			Assert.True(Directory.Exists(dest));
+			Assert.Empty(Said);
 			Assert.True(F<Button>("btnCopyFiles").Enabled);
 			Assert.False(F<Button>("btnCancel").Enabled);
+		}
+
+		[Fact]
+		public void AMissingDestinationGivesBackEveryButton()
+		{
+			Seed("empty dest", "True");
+			Directory.Delete(dest);
+			Open();
+
+			Click("btnCopyFiles");
+
+			Assert.Contains("Destination directory not found", Status());
+			Assert.All(new[] { "btnAddFiles", "btnClearList", "btnSaveAll", "btnLoadAll", "btnAddList", "btnDeleteList" }, button => Assert.True(F<Button>(button).Enabled));
+			Assert.True(F<ComboBox>("comboCurrentList").Enabled);
 		}
 	}
 }
