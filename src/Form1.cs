@@ -1813,7 +1813,9 @@ namespace mp3_shuffleman
 			tvStraightList.Nodes.Clear();
 			lblFilesFound.Text = "Found 0 Files in 0 Directories";
 			lblFilesFound.Refresh();
-			dirCount = fileCount = filesCopied = 0;
+			dirCount = fileCount = filesCopied = numNodes = maxFiles = 0;
+			shuffleSongs = new ArrayList();
+			alwaysSongs = new ArrayList();
 		}
 		#endregion btnClearList
 
@@ -3096,6 +3098,7 @@ namespace mp3_shuffleman
 				return;
 			}
 			ckListSourceDir.Items.Clear();
+			SourceKey.SetValue("source", "");
 		}
 
 		private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)

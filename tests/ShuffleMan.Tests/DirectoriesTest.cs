@@ -39,6 +39,9 @@ namespace ShuffleMan.Tests
 			AnswerBox(DialogResult.Yes);
 			Click("btnClearSource");
 			Assert.Empty(folders.Items);
+			Close();
+			Open();
+			Assert.Empty(F<CheckedListBox>("ckListSourceDir").Items);
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -41,7 +42,7 @@ namespace ShuffleMan.Tests
 		}
 
 		[Fact]
-		public void ClearListsEmptiesBothTrees()
+		public void ClearListsEmptiesBothTreesAndLeavesNothingToCopy()
 		{
 			Seed();
 			Open();
@@ -51,6 +52,12 @@ namespace ShuffleMan.Tests
 			Assert.Empty(F<TreeView>("tvSongList").Nodes);
 			Assert.Empty(F<TreeView>("tvStraightList").Nodes);
 			Assert.Equal("Found 0 Files in 0 Directories", F<Label>("lblFilesFound").Text);
+
+			int logged = Status().Count;
+			Click("btnCopyFiles");
+
+			Assert.Empty(Copied());
+			Assert.Equal(new[] { "Performing Always Copy", "Performing Shuffle Copy", "Attempted all files", "Copy Complete" }, Status().Skip(logged).ToArray());
 		}
 
 		[Fact]
