@@ -12,26 +12,38 @@ namespace ShuffleMan.Tests
 		[Fact]
 		public void TheCalnoDorLineOpensTheMakersPage()
 		{
-			string browser = Path.Combine(dir, "IExplore.exe"), asked = Path.Combine(dir, "asked");
-			File.WriteAllText(browser, "#!/bin/sh\necho \"$@\" > '" + asked + "'\n");
-			Process.Start("chmod", "+x '" + browser + "'").WaitForExit();
-			string path = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+			Assert.Equal("started http://www.ralletor.com/DMA", Started("IExplore.exe", () => Raise(F<Label>("label3"), "OnClick")));
+		}
+
+		[Fact]
+		public void HelpOpensTheHelpFile()
+		{
+			Assert.Equal("started", Started("ShuffleMan.hlp", () => Click("btnHelp")));
+		}
+
+		/// <summary>Puts an executable named program first on PATH, acts, and gives back what it was started with.</summary>
+		private string Started(string program, Action act)
+		{
+			string path = Path.Combine(dir, program), asked = Path.Combine(dir, "asked");
+			File.WriteAllText(path, "#!/bin/sh\necho started \"$@\" > '" + asked + "'\n");
+			Process.Start("chmod", "+x '" + path + "'").WaitForExit();
+			string paths = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", dir + ":" + paths);
 			Seed();
 			Open();
 
 			try
 			{
-				Raise(F<Label>("label3"), "OnClick");
+				act();
 				for(int i = 0; i < 100 && !(File.Exists(asked) && 0 < new FileInfo(asked).Length); i++)
 					Thread.Sleep(100);
 			}
 			finally
 			{
-				Environment.SetEnvironmentVariable("PATH", path);
+				Environment.SetEnvironmentVariable("PATH", paths);
 			}
 
-			Assert.Equal("http://www.ralletor.com/DMA", File.ReadAllText(asked).Trim());
+			return File.ReadAllText(asked).Trim();
 		}
 	}
 }
