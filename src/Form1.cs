@@ -2347,9 +2347,6 @@ namespace mp3_shuffleman
 							// Walks upward from the deepest directory makeDest made, removing each
 							// one that holds no files, until the destination directory is reached.
 							tmpStr2 = tmpStr2.Substring(0, tmpStr2.LastIndexOf("\\"));		// go back one directory
-
-							if(tmpStr2 == txtBoxDestDir.Text)
-								break;
 						}
 					}
 					catch
