@@ -2199,6 +2199,8 @@ namespace mp3_shuffleman
 					return;
 				}
 
+				// Cleared first, so a source that can't be read deletes nothing of the file before it.
+				destFile = makePath = "";
 				fi = new FileInfo(fileName);
 				long fileSize = fi.Length;
 

@@ -28,6 +28,18 @@ namespace ShuffleMan.Tests
 		}
 
 		[Fact]
+		public void ASourceFileGoneSinceAddFilesLeavesTheFilesCopiedBeforeIt()
+		{
+			Seed();
+			Open();
+
+			File.Delete(Path.Combine(src, "b.mp3"));
+			Click("btnCopyFiles");
+
+			Assert.Equal(new[] { "a.mp3", "c.mp3", "d.mp3" }, Copied());
+		}
+
+		[Fact]
 		public void ASecondShuffleRunEndsLikeTheFirst()
 		{
 			Seed();
