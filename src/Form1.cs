@@ -2297,6 +2297,9 @@ namespace mp3_shuffleman
 					throw new Exception (e2.Message);
 				}
 
+				lblFilesCopied.Text = filesCopied+" Files Copied";
+				lblFilesCopied.Refresh();
+
 				// doCopy calls deleteDestFile on failure, which raises retryCount, so an unchanged
 				// count means the copy succeeded. The bound of 10 keeps a cancelled copy (11 or
 				// more) from also reporting an ERROR.
@@ -2397,8 +2400,7 @@ namespace mp3_shuffleman
 			try
 			{
 				fi.CopyTo(destFile, true);
-				lblFilesCopied.Text = (++filesCopied)+" Files Copied";
-				lblFilesCopied.Refresh();
+				filesCopied++;
 			}
 			catch(Exception er)
 			{

@@ -40,6 +40,22 @@ namespace ShuffleMan.Tests
 		}
 
 		[Fact]
+		public void CopyingTouchesTheWindowFromItsOwnThreadOnly()
+		{
+			Seed();
+			Open();
+			Label count = F<Label>("lblFilesCopied");
+			System.Threading.Thread window = System.Threading.Thread.CurrentThread;
+			bool fromAnotherThread = false;
+			count.TextChanged += (s, e) => fromAnotherThread |= window != System.Threading.Thread.CurrentThread;
+
+			Click("btnCopyFiles");
+
+			Assert.False(fromAnotherThread);
+			Assert.Equal("4 Files Copied", count.Text);
+		}
+
+		[Fact]
 		public void ASecondShuffleRunEndsLikeTheFirst()
 		{
 			Seed();
