@@ -2598,7 +2598,7 @@ namespace mp3_shuffleman
 				tmp += (0<i?";":"")+ckListExtensions.Items[i];
 				try
 				{
-					CheckState cs = ckListExtensions.GetItemCheckState(ckListExtensions.Items.Count-1);
+					CheckState cs = ckListExtensions.GetItemCheckState(i);
 					DestKey.SetValue((string)ckListExtensions.Items[i], (cs == CheckState.Checked? "True": "False"));
 				}
 				catch{}
