@@ -9,6 +9,7 @@ namespace ShuffleMan.Tests
 	public class OptionsTest : FormTest
 	{
 		private static readonly string[] Boxes = { "ckBoxEmpty", "ckBoxMakeDir", "ckBoxSearchDir", "ckBoxClearListB4Add", "ckBoxSaveOnExit", "ckBoxAlways", "ckBoxShuffle" };
+		private static readonly string[] Trees = { "tvSongList", "tvStraightList" };
 		private static readonly string[] Combos = { "comboSizeUnit", "comboSpace", "comboSizeUsageUnit" };
 
 		[Fact]
@@ -54,21 +55,25 @@ namespace ShuffleMan.Tests
 		}
 
 		[Fact]
-		public void ClosingStoresTheMarksOfFilesTwoFoldersDown()
+		public void ClosingStoresTheMarksTwoFoldersDownInBothTrees()
 		{
-			Directory.CreateDirectory(Path.Combine(src, "sub", "deep"));
+			Directory.CreateDirectory(Path.Combine(src, "sub", "deep", "none"));
 			File.WriteAllText(Path.Combine(src, "sub", "deep", "e.mp3"), "e");
 			Seed();
 			Open();
-			TreeNode toggle = F<TreeView>("tvStraightList").Nodes[0];
-			toggle.Checked = true;
-			toggle.Checked = false;
+			foreach(string tree in Trees)
+			{
+				TreeNode toggle = F<TreeView>(tree).Nodes[0];
+				toggle.Checked = true;
+				toggle.Checked = false;
+			}
 
 			Close();
 			Open();
 
-			Assert.False(Node("tvStraightList", "d.mp3").Checked);
-			Assert.False(Node("tvStraightList", "e.mp3").Checked);
+			foreach(string tree in Trees)
+				foreach(string name in new[] { "d.mp3", "e.mp3", "none" })
+					Assert.False(Node(tree, name).Checked, tree + " " + name);
 		}
 
 		[Fact]
