@@ -3236,7 +3236,7 @@ namespace mp3_shuffleman
 			ulong size=0;
 			ulong free=0;
 			ulong used=0;
-			ulong kb = 1048576;
+			ulong MB = 1048576;
 			
 			// throws
 			//
@@ -3275,11 +3275,11 @@ namespace mp3_shuffleman
 					free -= fileSize;
 				}
 
-				// Both sides are in whole MiB (kb holds 1048576): free is truncated by integer
+				// Both sides are in whole MiB (MB holds 1048576): free is truncated by integer
 				// division, the target is not. For a 100 MB target, 100.7 MiB left after this file
 				// gives 100 == 100.0 and stops cleanly; going lower throws below and the file is
 				// skipped.
-				if(tmpFreeSpace/kb == free/kb)
+				if(tmpFreeSpace/MB == free/MB)
 				{
 					removeStatusLastLine();
 					if(0 == fileSize)
@@ -3313,7 +3313,7 @@ namespace mp3_shuffleman
 				// Same whole-MiB equality as the free-space case, with used grown by the pending
 				// file. Example: a 2 GB cap and 2048.3 MiB used after the file gives 2048 ==
 				// 2048.0.
-				if((used/kb) == tmpFreeSpace/kb)
+				if((used/MB) == tmpFreeSpace/MB)
 				{
 					removeStatusLastLine();
 					if(0 == fileSize)
