@@ -1412,7 +1412,6 @@ namespace mp3_shuffleman
 		{
 			Application.EnableVisualStyles();
 			Application.DoEvents();
-			AppDomain myDomain = AppDomain.CurrentDomain;
 
 			Application.Run(new Form1());
 			
@@ -2030,7 +2029,6 @@ namespace mp3_shuffleman
 						throw new Exception("Max File Limit Reached");
 					}
 
-					songInfo tmp = (songInfo)alwaysSongs[i];
 					// Both lists hold the same files in the same order, so this marks the file's
 					// own slot in the array the shuffle draws from as already used.
 					songsUsed[i] = true;
