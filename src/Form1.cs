@@ -257,7 +257,7 @@ namespace mp3_shuffleman
 			{
 				// Without an "extensions" value the designer's list stays, every entry checked.
 				// Saved per-extension states are not read here; every loaded extension is checked.
-				tmpStr = (string)SourceKey.GetValue("extensions").ToString();
+				tmpStr = SourceKey.GetValue("extensions").ToString();
 
 				tmpStrs = tmpStr.Split(seps);
 
@@ -2118,7 +2118,7 @@ namespace mp3_shuffleman
 				}
 
 				string[] dirs = destFile.Split(pathSep);
-				makePath = txtBoxDestDir.Text.ToString();
+				makePath = txtBoxDestDir.Text;
 
 				try
 				{
